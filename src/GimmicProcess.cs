@@ -47,17 +47,16 @@ public class GimmicProcess : MonoBehaviour {
     {
         if (Installed == false) return;
 
+        // The first right press sets the counter to 1. It then advances each frame, held or not, and
+        // resets past 11, so only a second press within that window deletes.
+        if (DoubleClickCount > Constant.GIM.INT_DELETE_GIM_TIME) DoubleClickCount = 0;
+        if (DoubleClickCount > 0) DoubleClickCount++;
 
         if (inDraging)
         {
             Mouse_pos = Input.mousePosition;
             Mouse_pos = Camera.main.ScreenToWorldPoint(Mouse_pos);
             Mouse_pos.z = 0;
-
-            // The first right press sets the counter to 1. It then advances each frame and resets
-            // past 11, so only a second press within that window deletes.
-            if (DoubleClickCount > Constant.GIM.INT_DELETE_GIM_TIME) DoubleClickCount = 0;
-            if (DoubleClickCount > 0) DoubleClickCount++;
 
 
             if (Input.GetMouseButtonDown(1))
