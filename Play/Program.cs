@@ -138,7 +138,7 @@ public static class Host
         var tutorial = Object.FindObjectsOfType<Tutorial>().FirstOrDefault();
         string messages = tutorial ? " | tutorial messages [" + string.Join(",", Enumerable.Range(0, 4).Where(i => tutorial.Msg[i].GetComponent<MeshRenderer>().enabled)) + "]" : "";
         var pieces = Object.FindObjectsOfType<GimmicProcess>().Select(p =>
-            $" {(p.Installed || p.InitialSetting ? "" : "preview ")}{p.name.Replace("(Clone)", "")} {Pos(p.transform.position)} {p.transform.eulerAngles.z:0}°{Tint(p.GetComponent<SpriteRenderer>().color)}");
+            $" {(p.Installed || p.InitialSetting ? "" : "preview ")}{p.gameObject.name.Replace("(Clone)", "")} {Pos(p.transform.position)} {p.transform.eulerAngles.z:0}°{Tint(p.GetComponent<SpriteRenderer>().color)}");
         var camera = Camera.main;
         bool sub = Object.FindObjectsOfType<SubCameraController>().First().GetComponent<Camera>().enabled;
         return s + $" | {string.Join(" ", hud)} | pips {string.Join("/", pips)}{(gui.ClearMsg.GetComponent<Image>().enabled ? " | CLEAR" : "")}"
