@@ -29,13 +29,15 @@ public static class Host
 {
     public static int Frame;
 
-    /// <summary>Registers the scenes and runs frame 0, which loads the title.</summary>
+    /// <summary>Registers the scenes, loads the title and runs its first frame.</summary>
     public static void Start()
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Scenes.Register();
         SceneManager.LoadScene(0);
         Engine.Step();
+        Engine.Step();
+        Frame = 1;
     }
 
     /// <summary>One command; returns what it prints, or null.</summary>
@@ -129,6 +131,7 @@ public static class Host
             s += $" | start button {Alpha(title.Button_S.GetComponent<Image>())} | stages 1-15 {string.Join(" | stages 16-30 ", groups)}"
                 + $" | cleared [{string.Join(",", cleared)}] | sounds{Playing(title)}";
         }
+        s += $" | music{string.Concat(Object.FindObjectsOfType<BGMMain>().Select(Playing))}";
         var main = Object.FindObjectsOfType<StageMain>().FirstOrDefault();
         if (!main) return s;
         var gui = Object.FindObjectsOfType<GUIProcess>().First();
@@ -145,7 +148,7 @@ public static class Host
             + $" | window {(gui.WindowObj.GetComponent<Image>().color.a > 0.5f ? "lit" : "dim")} | stars {Object.FindObjectsOfType<Ball>().Length}"
             + $" | score {goal.Point:0.00} gauge {goal.Gage.transform.localScale.x:0.00}{(main.ifClear ? " cleared" : "")}"
             + $" | camera {Pos(camera.transform.position)} size {camera.orthographicSize:0.0}{(sub ? " sub camera" : "")}{messages}"
-            + $" | pieces{string.Concat(pieces)} | music{string.Concat(Object.FindObjectsOfType<BGMMain>().Select(Playing))}"
+            + $" | pieces{string.Concat(pieces)}"
             + $" | sounds{Playing(main.SoundObj.GetComponent<SEMain>())}";
     }
 

@@ -178,9 +178,9 @@ public static class Scenes
                 accelerator.GetComponent<GimmicProcess>().InitialSetting = true;
                 break;
             case 4:
-                var gravity = New("Gravity", 7, 0);
+                var gravity = New("Gravity", 1, 0);
                 Trigger<CircleCollider2D>(gravity).radius = 5;
-                gravity.AddComponent<Gravity>().power = 0.1f;
+                gravity.AddComponent<Gravity>().power = 0.03f;
                 break;
             case 5:
                 var galaxy = New("Galaxy", 5, 2);
