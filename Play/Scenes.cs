@@ -32,6 +32,12 @@ public static class Scenes
         return g;
     }
 
+    static GameObject Child(GameObject g, GameObject parent)
+    {
+        g.transform.parent = parent.transform;
+        return g;
+    }
+
     static GameObject Ui(string name) => New(name).With<Image>();
 
     static GameObject Particle(string name) => New(name).With<ParticleSystem>();
@@ -69,9 +75,9 @@ public static class Scenes
         title.Image_C = Ui("Image_C");
         title.Button_S = Ui("Button_S");
         for (int g = 0; g < 2; g++) title.ButtonGroup[g] = New("ButtonGroup" + g, 20 * g).With<CanvasGroup>();
-        for (int s = 0; s < 30; s++) title.Button_C[s] = Ui("Button_C" + (s + 1));
-        title.Arrow_R = Ui("Arrow_R");
-        title.Arrow_L = Ui("Arrow_L");
+        for (int s = 0; s < 30; s++) title.Button_C[s] = Child(Ui("Button_C" + (s + 1)), title.ButtonGroup[s / 15]);
+        title.Arrow_R = Child(Ui("Arrow_R"), title.ButtonGroup[0]);
+        title.Arrow_L = Child(Ui("Arrow_L"), title.ButtonGroup[1]);
         title.ClearedImage = new Sprite { name = "ClearedImage" };
         Sounds(title);
     }
