@@ -87,6 +87,15 @@ public class JobTests : IDisposable
         Assert.Equal(y, c.transform.position.y, 1);
     }
 
+    /// <summary>Holds the left button down from one screen x to another, on the middle row.</summary>
+    static void LeftDrag(float fromX, float toX, int frames)
+    {
+        Input.SetMouse(fromX, 280);
+        Press(KeyCode.Mouse0);
+        Input.SetMouse(toX, 280);
+        Step(frames);
+    }
+
     static GimmicProcess PlaceAccelerator(float x, float y)
     {
         MouseAt(x, y);
@@ -489,10 +498,7 @@ public class JobTests : IDisposable
     {
         Stage(10);
         var cam = Camera.main;
-        Input.SetMouse(420, 280);
-        Press(KeyCode.Mouse0);
-        Input.SetMouse(400, 280);
-        Step(30);
+        LeftDrag(420, 400, 30);
         Release(KeyCode.Mouse0);
         Assert.Equal(5f + 20f / 420 * 30, cam.transform.position.x, 1);
         Input.SetWheel(1);
@@ -516,10 +522,7 @@ public class JobTests : IDisposable
     {
         Stage(10);
         var cam = Camera.main;
-        Input.SetMouse(800, 280);
-        Press(KeyCode.Mouse0);
-        Input.SetMouse(0, 280);
-        Step(60);
+        LeftDrag(800, 0, 60);
         Assert.Equal(10f, cam.transform.position.x, 2);
         Input.SetWheel(2);
         Step(60);
