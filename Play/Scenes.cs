@@ -55,7 +55,7 @@ public static class Scenes
         foreach (var f in owner.GetType().GetFields().Where(f => f.FieldType == typeof(AudioSource)))
         {
             var source = owner.gameObject.AddComponent<AudioSource>();
-            source.clip = new AudioClip { name = f.Name };
+            source.clip = new AudioClip();
             f.SetValue(owner, source);
         }
     }
@@ -78,7 +78,7 @@ public static class Scenes
         for (int s = 0; s < 30; s++) title.Button_C[s] = Child(Ui("Button_C" + (s + 1)), title.ButtonGroup[s / 15]);
         title.Arrow_R = Child(Ui("Arrow_R"), title.ButtonGroup[0]);
         title.Arrow_L = Child(Ui("Arrow_L"), title.ButtonGroup[1]);
-        title.ClearedImage = new Sprite { name = "ClearedImage" };
+        title.ClearedImage = new Sprite();
         Sounds(title);
     }
 
@@ -102,8 +102,8 @@ public static class Scenes
         ball.tag = "Ball";
         ball.With<Rigidbody2D>().With<CircleCollider2D>().With<SpriteRenderer>().With<ParticleSystem>();
         var star = ball.AddComponent<Ball>();
-        star.Star0 = new Sprite { name = "Star0" };
-        star.Star1 = new Sprite { name = "Star1" };
+        star.Star0 = new Sprite();
+        star.Star1 = new Sprite();
 
         var main = New("StageMain", tag: "StageMain").AddComponent<StageMain>();
         main.Gim_num = new[] { 0, 3, 3, 3 };
@@ -150,7 +150,6 @@ public static class Scenes
     /// <summary>A block (solid box), sphere (solid circle) or accelerator (trigger box), each a GimmicProcess.</summary>
     static GameObject Piece(GameObject g, int type)
     {
-        g.name = PieceNames[type];
         g.AddComponent<SpriteRenderer>();
         if (type == 2) g.AddComponent<CircleCollider2D>().radius = 1;
         else
