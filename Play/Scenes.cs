@@ -198,12 +198,10 @@ public static class Scenes
                 aurora.AddComponent<Aurora>().BallPrefab = ball;
                 break;
             case 7:
-                var saturn = Particle("Saturn");
-                saturn.transform.position = new Vector3(5, 6, 0);
+                var saturn = New("Saturn", 5, 6).With<ParticleSystem>();
                 saturn.AddComponent<CircleCollider2D>().radius = 1;
                 saturn.AddComponent<Saturn>().Part = saturn.GetComponent<ParticleSystem>();
-                var dark = Particle("DarkSaturn");
-                dark.transform.position = new Vector3(5, -4, 0);
+                var dark = New("DarkSaturn", 5, -4).With<ParticleSystem>();
                 dark.AddComponent<CircleCollider2D>().radius = 1;
                 dark.AddComponent<DarkSaturn>().Part = dark.GetComponent<ParticleSystem>();
                 break;
