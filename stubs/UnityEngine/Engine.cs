@@ -33,12 +33,12 @@ namespace UnityEngine
             for (fixedTime += Time.deltaTime; fixedTime >= FixedStep - 1e-5f; fixedTime -= FixedStep)
             {
                 StartNew();
-                foreach (var b in running.ToArray()) if (b && b.enabled) Send(b, "FixedUpdate");
+                SendRunning("FixedUpdate");
                 Physics.Step();
             }
             Physics.Mouse();
             StartNew();
-            foreach (var b in running.ToArray()) if (b && b.enabled) Send(b, "Update");
+            SendRunning("Update");
             var due = destroys.FindAll(d => d.due <= Time.time);
             destroys.RemoveAll(d => d.due <= Time.time);
             foreach (var d in due) Kill(d.obj);
@@ -91,6 +91,12 @@ namespace UnityEngine
                     Send(b, "Start");
                 }
             }
+        }
+
+        /// <summary>To every started, enabled script that is still alive.</summary>
+        static void SendRunning(string message)
+        {
+            foreach (var b in running.ToArray()) if (b && b.enabled) Send(b, message);
         }
 
         /// <summary>Calls the script's method of that name, private or public, as Unity's messages do.</summary>

@@ -41,13 +41,12 @@ namespace UnityEngine
         static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
         static GameObject hovered, dragged;
 
-        static List<Collider2D> Colliders() =>
-            Engine.objects.SelectMany(o => o.components).OfType<Collider2D>().Where(c => c.enabled).ToList();
+        static List<Collider2D> Colliders() => Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled).ToList();
 
         /// <summary>Moves the bodies, then sends the messages of the overlaps of each body's circle collider.</summary>
         internal static void Step()
         {
-            var bodies = Engine.objects.SelectMany(o => o.components).OfType<Rigidbody2D>().ToList();
+            var bodies = Object.FindObjectsOfType<Rigidbody2D>();
             foreach (var b in bodies)
             {
                 b.velocity += (new Vector2(0, -9.81f) * b.gravityScale + b.force) * Engine.FixedStep;
