@@ -23,8 +23,12 @@ public class BGMMain : MonoBehaviour
         // Build index 1 maps to stage index 0. Build index 0 gives -1.
         int gscene = SceneManager.GetActiveScene().buildIndex -1;
         DontDestroyOnLoad(gameObject);
-        // This can find this same object or one kept alive from an earlier scene.
-        GameObject Bmobj = GameObject.FindGameObjectWithTag("BGMMain");
+        // A player kept alive from an earlier scene, or this same object when there is none.
+        GameObject Bmobj = gameObject;
+        foreach (GameObject other in GameObject.FindGameObjectsWithTag("BGMMain"))
+        {
+            if (other != gameObject) Bmobj = other;
+        }
         int currentIndex = Bmobj.GetComponent<BGMMain>().StageIndex;
 
         // A negative index means no music player owns a stage yet, so this one takes over.

@@ -63,8 +63,10 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : Component => (T)components.FirstOrDefault(c => c is T && c);
 
-        /// <summary>The earliest-made live object in the scene with the tag, or null.</summary>
-        public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.FirstOrDefault(o => o.tag == tag && o);
+        /// <summary>The newest live object in the scene with the tag, or null; Unity promises no order.</summary>
+        public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).LastOrDefault();
+
+        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.objects.Where(o => o.tag == tag && o).ToArray();
     }
 
     public class Component : Object
