@@ -65,11 +65,11 @@ public class MainCameraController : MonoBehaviour {
 			this.cam.orthographicSize=this.CameraSize;
 			if(bsize!=this.CameraSize){
 				this.Mouse_pos-=this.Pos;
-				// The offset is normalised on the next line, so only its direction survives; the
-				// step toward the cursor is one world unit either way.
-				this.Mouse_pos*=(bsize-this.CameraSize)*0.064f;
-				this.Mouse_pos*=(1/ Vector3.Magnitude(this.Mouse_pos));
 				this.Mouse_pos.z=0.0f;
+				// The offset is normalised on the next line, so only its direction survives; the
+				// step toward the cursor is one world unit either way, none with the cursor on the target.
+				this.Mouse_pos*=(bsize-this.CameraSize)*0.064f;
+				this.Mouse_pos=Vector3.Normalize(this.Mouse_pos);
 				this.Pos+=this.Mouse_pos;
 
 			}

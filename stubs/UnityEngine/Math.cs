@@ -30,6 +30,9 @@ namespace UnityEngine
 
         public static float Magnitude(Vector3 v) => MathF.Sqrt(v.x * v.x + v.y * v.y + v.z * v.z);
 
+        /// <summary>The unit vector along v, or zero when v is too short to have a direction.</summary>
+        public static Vector3 Normalize(Vector3 v) => Magnitude(v) > 1e-5f ? v * (1 / Magnitude(v)) : zero;
+
         public static float Angle(Vector3 from, Vector3 to)
         {
             float d = Magnitude(from) * Magnitude(to);
