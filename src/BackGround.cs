@@ -32,8 +32,8 @@ public class BackGround : MonoBehaviour
         Vector2 cp = mainCam.transform.position;
 
         // Parallax: the background follows the camera at 75% of its movement.
-        pos.x = cp.x * 0.75f;
-        pos.y = cp.y * 0.75f;
+        pos.x = cp.x * Constant.BG.FLO_BACK_SPEED;
+        pos.y = cp.y * Constant.BG.FLO_BACK_SPEED;
         transform.position = pos;
 
     }

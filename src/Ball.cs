@@ -40,7 +40,7 @@ public class Ball : MonoBehaviour
     void Update()
     {
         // Spin follows speed. The random multiplier sets direction and rate per star.
-        rot.z += 35f * Mathf.Deg2Rad * rig2D.velocity.magnitude * rot_multyply;
+        rot.z += Constant.BALL.FLO_ROT_SPEED * rig2D.velocity.magnitude * rot_multyply;
         transform.rotation = Quaternion.Euler(rot);
     }
 
@@ -49,14 +49,14 @@ public class Ball : MonoBehaviour
     {
         frame++;
         // A star lives 1600 physics steps, which is 32 s at Unity's default 0.02 s step.
-        if((int)frame >= 1600)
+        if((int)frame >= Constant.BALL.INT_LIFETIME)
         {
             Destroy(gameObject);
         }
         else
         {
             // Scale shrinks from 1.1 toward 0.1. For example, frame 800 gives 0.6.
-            float sc = 1 - frame / 1600 + .1f;
+            float sc = 1 - frame / Constant.BALL.INT_LIFETIME + .1f;
             transform.localScale = scale * sc;
         }
     }

@@ -32,7 +32,7 @@ public class Circle : MonoBehaviour
         }
 
         // The red channel fades from full to none over the 4 s after a pass.
-        Color col = new Color(PassCircle/4, 1, 1, 1);
+        Color col = new Color(PassCircle/Constant.CIRCLE.FLO_THROUGHTIME, 1, 1, 1);
         SpRender.color = col;
     }
 
@@ -44,7 +44,7 @@ public class Circle : MonoBehaviour
         {
             Vector2 BallSpeed = obj.gameObject.GetComponent<Rigidbody2D>().velocity;
             BallSpeed.Normalize();
-            PassCircle = 4;
+            PassCircle = Constant.CIRCLE.FLO_THROUGHTIME;
             // Boosts the star along its current direction with a fixed force of 1000.
             obj.gameObject.GetComponent<Rigidbody2D>().AddForce(BallSpeed*1000);
             obj.gameObject.GetComponent<Ball>().TurnSprite();

@@ -11,7 +11,7 @@ public class Data : MonoBehaviour
     /// Index i is stage i+1. It is saved in PlayerPrefs under the key i.ToString(), where 1 means
     /// cleared.
     /// </summary>
-    public bool[] StageCleared = new bool[30];
+    public bool[] StageCleared = new bool[Constant.ALL.INT_STAGES];
     public int lastPlayStage;
 
 
@@ -29,7 +29,7 @@ public class Data : MonoBehaviour
         Screen.SetResolution(840, 560, false);
 
 
-        for (int i = 0; i < 30; i++)
+        for (int i = 0; i < Constant.ALL.INT_STAGES; i++)
         {
             // A key that was never saved reads as 0, so that stage counts as not cleared.
             if (PlayerPrefs.GetInt(i.ToString(), 0) == 0)
@@ -67,7 +67,7 @@ public class Data : MonoBehaviour
         // Callers pass 1-based stage numbers, so stage 1 is stored under key "0".
         stage--;    // 0始まり
         // Stage numbers outside 1..30 are ignored and nothing is saved.
-        if (stage < 0 || stage >= 30)
+        if (stage < 0 || stage >= Constant.ALL.INT_STAGES)
         {
             return;
         }
@@ -83,7 +83,7 @@ public class Data : MonoBehaviour
     /// </summary>
     public void DeleteAll()
     {
-        for (int i = 0; i < 30; i++)
+        for (int i = 0; i < Constant.ALL.INT_STAGES; i++)
         {
             StageCleared[i] = false;
         }

@@ -102,7 +102,7 @@ public class Goal : MonoBehaviour {
 
 		Ongoing = false;
 		// Above 7.5 the goal counts as being held.
-		if (Point > 7.5f)
+		if (Point > Constant.GOAL.FLO_GOALLINE)
         {
 			Ongoing = true;
 		}

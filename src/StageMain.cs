@@ -85,7 +85,7 @@ public class StageMain : MonoBehaviour {
 		}
 
 		//クリア時のシーン移動
-		if(this.ClearTime>=120.0f){
+		if(this.ClearTime>=Constant.GUI.FLO_CLEARTIME){
 			Scene s_buffer = SceneManager.GetActiveScene();
 			// Stage scenes follow each other by build index; after the last stage it returns to
 			// scene 0.
@@ -177,7 +177,7 @@ public class StageMain : MonoBehaviour {
 			if(Input.GetMouseButton(1)){
 				// The cursor must move 3.3 units from the right-click point before rotating
 				// starts, so a plain click does not turn the piece.
-				if(Vector3.Magnitude(this.Mouse_pos-this.Mouse_clickPos)>0.55f*6.0f){
+				if(Vector3.Magnitude(this.Mouse_pos-this.Mouse_clickPos)>GIM.FLO_START_ANGLING){
 					Gim_PutAngling=true;
 				}
 				if(Gim_PutAngling){
@@ -197,10 +197,10 @@ public class StageMain : MonoBehaviour {
 			Vector2 clip;
 			clip=this.Gimmic.transform.position;
 			// Placement area is 20 units wider than the camera pan area and 28 units taller.
-			clip.x=Mathf.Clamp(clip.x,-this.MainCam.ClipRect.x - 20.0f,
-				this.MainCam.ClipRect.x + 20.0f);
+			clip.x=Mathf.Clamp(clip.x,-this.MainCam.ClipRect.x - GIM.FLO_ADD_LIMIT,
+				this.MainCam.ClipRect.x + GIM.FLO_ADD_LIMIT);
 			clip.y=Mathf.Clamp(clip.y,
-				-(this.MainCam.ClipRect.y + 20.0f + 8.0f),this.MainCam.ClipRect.y + 20.0f + 8.0f);
+				-(this.MainCam.ClipRect.y + GIM.FLO_ADD_LIMIT + 8.0f),this.MainCam.ClipRect.y + GIM.FLO_ADD_LIMIT + 8.0f);
 			this.Gimmic.transform.position = clip;
 
 			//クリック離したら設置
@@ -217,11 +217,11 @@ public class StageMain : MonoBehaviour {
 
 				//置く前に補正
 				clip=this.Gimmic.transform.position;
-				clip.x=Mathf.Clamp(clip.x,-this.MainCam.ClipRect.x - 20.0f,
-					this.MainCam.ClipRect.x + 20.0f);
+				clip.x=Mathf.Clamp(clip.x,-this.MainCam.ClipRect.x - GIM.FLO_ADD_LIMIT,
+					this.MainCam.ClipRect.x + GIM.FLO_ADD_LIMIT);
 				clip.y=Mathf.Clamp(clip.y,
-					-(this.MainCam.ClipRect.y + 20.0f + 8.0f),
-					this.MainCam.ClipRect.y + 20.0f + 8.0f);
+					-(this.MainCam.ClipRect.y + GIM.FLO_ADD_LIMIT + 8.0f),
+					this.MainCam.ClipRect.y + GIM.FLO_ADD_LIMIT + 8.0f);
 				this.Gimmic.transform.position = clip;
 
 				AudioClip se_clip = SoundMain.SE_Put.clip;

@@ -20,7 +20,7 @@ public class Title : MonoBehaviour {
 	public GameObject Image_S;
 	public GameObject[] ButtonGroup = new GameObject[2];
 	public GameObject Button_S;
-	public GameObject[] Button_C = new GameObject[30];
+	public GameObject[] Button_C = new GameObject[ALL.INT_STAGES];
 	int Flash_time;
 	int B_GroupFadingTime;
 	public GameObject Arrow_R;
@@ -82,7 +82,7 @@ public class Title : MonoBehaviour {
 		//クリア情報を適用
 		bool[] clear = Data_o.GetComponent<Data>().GetStageClearData();
 		// Assumes both the clear data and Button_C hold 30 entries, matching INT_STAGES.
-		for(int s=0; s<30; s++){
+		for(int s=0; s<ALL.INT_STAGES; s++){
 			if(clear[s]){
 				this.Button_C[s].GetComponent<Image>().sprite = this.ClearedImage;
 			}
