@@ -54,7 +54,7 @@ public class BallCreater : MonoBehaviour
 		if ((int)frame > 20)
         {
             frame -= 20;
-            GameObject obj = (GameObject)Instantiate(
+            GameObject obj = Instantiate(
                                        BallPrefab,
                                        transform.position,
                                        transform.rotation);

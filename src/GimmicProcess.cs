@@ -105,10 +105,9 @@ public class GimmicProcess : MonoBehaviour {
 
                 if (inAngling)
                 {
-                    float angle = Vector3.Angle(Mouse_pos, Mouse_clickPos);
                     // The piece faces from the pivot toward the cursor.
-                    angle = Mathf.Atan2(Mouse_pos.y - Mouse_clickPos.y,
-                                        Mouse_pos.x - Mouse_clickPos.x);
+                    float angle = Mathf.Atan2(Mouse_pos.y - Mouse_clickPos.y,
+                                              Mouse_pos.x - Mouse_clickPos.x);
                     angle = angle * Mathf.Rad2Deg;
                     transform.rotation = Quaternion.Euler(0, 0, angle);
                 }

@@ -144,7 +144,7 @@ public class Goal : MonoBehaviour {
             Point += 1.25f;
             Point += 3f / Point;
 
-            GameObject tmp_Part = (GameObject)Instantiate(Part_goal,
+            GameObject tmp_Part = Instantiate(Part_goal,
                                        obj.transform.position,
                                        transform.rotation);
             Destroy(tmp_Part, 2.0f);

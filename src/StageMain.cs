@@ -147,7 +147,7 @@ public class StageMain : MonoBehaviour {
 				minipos.z = 2.0f;
 				// A preview copy at z 2; its collider stays off until placed so it cannot touch
 				// the play.
-				Gimmic = Instantiate(Gim_Prefab[Gim_Selects],minipos,transform.rotation) as GameObject;
+				Gimmic = Instantiate(Gim_Prefab[Gim_Selects],minipos,transform.rotation);
 				Color col = GIM.COL_PUTTING;
 				Gimmic.GetComponent<SpriteRenderer>().color = col;
 				Gim_PutAngling=false;
@@ -181,10 +181,8 @@ public class StageMain : MonoBehaviour {
 					Gim_PutAngling=true;
 				}
 				if(Gim_PutAngling){
-					float ang=Vector3.Angle(this.Mouse_pos,this.Mouse_clickPos);
-					// Overwrites the angle from the line above; rotation points from the click
-					// point toward the cursor.
-					ang=Mathf.Atan2(this.Mouse_pos.y-this.Mouse_clickPos.y,this.Mouse_pos.x-this.Mouse_clickPos.x);
+					// Rotation points from the click point toward the cursor.
+					float ang=Mathf.Atan2(this.Mouse_pos.y-this.Mouse_clickPos.y,this.Mouse_pos.x-this.Mouse_clickPos.x);
 					ang*=Mathf.Rad2Deg;
 					Gimmic.transform.rotation = Quaternion.Euler(0.0f,0.0f,ang);
 				}

@@ -129,7 +129,7 @@ public class Title : MonoBehaviour {
 		//点滅部
 		if(!Scroll_end && Scroll_time<0){
 			// Alpha runs between 0.3 and 1.3; values above 1 show fully opaque.
-			Color Flashcol = new Color( 1.0f, 1.0f, 1.0f, Mathf.Sin((float)Flash_time/25.0f)/2.0f+0.8f);
+			Color Flashcol = new Color( 1.0f, 1.0f, 1.0f, Mathf.Sin(Flash_time/25.0f)/2.0f+0.8f);
 			Button_S.GetComponent<Image>().color = Flashcol;
 		}
 

@@ -33,12 +33,6 @@ namespace UnityEngine
         /// <summary>The unit vector along v, or zero when v is too short to have a direction.</summary>
         public static Vector3 Normalize(Vector3 v) => Magnitude(v) > 1e-5f ? v * (1 / Magnitude(v)) : zero;
 
-        public static float Angle(Vector3 from, Vector3 to)
-        {
-            float d = Magnitude(from) * Magnitude(to);
-            return d < 1e-15f ? 0 : MathF.Acos(Math.Clamp((from.x * to.x + from.y * to.y + from.z * to.z) / d, -1f, 1f)) * Mathf.Rad2Deg;
-        }
-
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
