@@ -8,7 +8,7 @@ public class Fade : MonoBehaviour
     Image Img; // フェードに使用するImage
     float Alpha; // 透過値
     Color col; // Color
-    bool FadeIn; // フェードインしているかのフラグ
+    bool FadeOut; // フェードアウトしているかのフラグ
     int SceneIdx; // フェード先のシーン
 
 
@@ -16,7 +16,7 @@ public class Fade : MonoBehaviour
     void Start()
     {
         Img = GetComponent<Image>();
-        FadeIn = false;
+        FadeOut = false;
         SceneIdx = 0;
         // Starts fully opaque, so each scene fades in from black.
         Alpha = 1;
@@ -30,7 +30,7 @@ public class Fade : MonoBehaviour
     void Update()
     {
 
-        if (!FadeIn)
+        if (!FadeOut)
         {
             if (Alpha <= 1)
             {
@@ -60,19 +60,19 @@ public class Fade : MonoBehaviour
     public void TransitionScene(int scene_num)
     {
         // Later calls are ignored, so the target scene cannot change mid-fade.
-        if(FadeIn)  // 二重呼び出し抑制
+        if(FadeOut)  // 二重呼び出し抑制
         {
             return;
         }
         // The fade-out always restarts from fully clear, whatever the current alpha.
         Alpha = 0;
         SceneIdx = scene_num;
-        FadeIn = true;
+        FadeOut = true;
     }
 
 
-    public bool GetFadeIning()
+    public bool GetFadingOut()
     {
-        return FadeIn;
+        return FadeOut;
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Enables the sub camera only while the main camera is zoomed in past its maximum size and no
-/// fade-in is running.
+/// fade-out is running.
 /// </summary>
 public class SubCameraController : MonoBehaviour {
 
@@ -32,8 +32,8 @@ public class SubCameraController : MonoBehaviour {
 		}else{
 			this.SubCam.enabled = false;
 		}
-		// Checked last so a fade-in overrides the zoom test.
-		if(this.Fade_cs.GetFadeIning()){
+		// Checked last so a fade-out overrides the zoom test.
+		if(this.Fade_cs.GetFadingOut()){
 			this.SubCam.enabled = false;
 		}
 	}
