@@ -148,8 +148,7 @@ public class StageMain : MonoBehaviour {
 				// A preview copy at z 2; its collider stays off until placed so it cannot touch
 				// the play.
 				Gimmic = Instantiate(Gim_Prefab[Gim_Selects],minipos,transform.rotation);
-				Color col = GIM.COL_PUTTING;
-				Gimmic.GetComponent<SpriteRenderer>().color = col;
+				Gimmic.GetComponent<SpriteRenderer>().color = GIM.COL_PUTTING;
 				Gim_PutAngling=false;
 				collid = Gimmic.GetComponent<BoxCollider2D>();
 				if(collid==null){
@@ -203,8 +202,7 @@ public class StageMain : MonoBehaviour {
 
 			//クリック離したら設置
 			if(Input.GetMouseButtonUp(1) || (!Input.GetMouseButton(1) && Input.GetMouseButtonDown(0))){
-				Color a=GIM.COL_DEFAULT;
-				Gimmic.GetComponent<SpriteRenderer>().color=a;
+				Gimmic.GetComponent<SpriteRenderer>().color=GIM.COL_DEFAULT;
 				collid.enabled = true;
 				Mouse_clickPos.z = 0.0f;
 				if(!Input.GetMouseButtonDown(0)){
