@@ -91,7 +91,7 @@ public static class Host
         switch (what)
         {
             case "stage":
-                if (stageNumber < 1 || stageNumber > 30) throw new FormatException();
+                if (stageNumber < 1 || stageNumber > Constant.ALL.INT_STAGES) throw new FormatException();
                 if (!Shown((stageNumber - 1) / 15)) return false;
                 title.SelectButton(stageNumber);
                 return true;
@@ -127,7 +127,7 @@ public static class Host
         {
             var groups = title.ButtonGroup.Select(g => g.GetComponent<CanvasGroup>())
                 .Select(g => g.alpha.ToString("0.00") + (g.blocksRaycasts ? " clickable" : ""));
-            var cleared = Enumerable.Range(1, 30).Where(n => title.Button_C[n - 1].GetComponent<Image>().sprite == title.ClearedImage);
+            var cleared = Enumerable.Range(1, Constant.ALL.INT_STAGES).Where(n => title.Button_C[n - 1].GetComponent<Image>().sprite == title.ClearedImage);
             s += $" | start button {Alpha(title.Button_S.GetComponent<Image>())} | stages 1-15 {string.Join(" | stages 16-30 ", groups)}"
                 + $" | cleared [{string.Join(",", cleared)}] | sounds{Playing(title)}";
         }

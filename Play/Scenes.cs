@@ -75,7 +75,7 @@ public static class Scenes
         title.Image_C = Ui("Image_C");
         title.Button_S = Ui("Button_S");
         for (int g = 0; g < 2; g++) title.ButtonGroup[g] = New("ButtonGroup" + g, 20 * g).With<CanvasGroup>();
-        for (int s = 0; s < 30; s++) title.Button_C[s] = Child(Ui("Button_C" + (s + 1)), title.ButtonGroup[s / 15]);
+        for (int s = 0; s < Constant.ALL.INT_STAGES; s++) title.Button_C[s] = Child(Ui("Button_C" + (s + 1)), title.ButtonGroup[s / 15]);
         title.Arrow_R = Child(Ui("Arrow_R"), title.ButtonGroup[0]);
         title.Arrow_L = Child(Ui("Arrow_L"), title.ButtonGroup[1]);
         title.ClearedImage = new Sprite();

@@ -175,7 +175,7 @@ public class JobTests : IDisposable
         Load(0);
         Assert.NotSame(data, Assert.Single(Object.FindObjectsOfType<Data>()));
         var title = Find<Title>();
-        Assert.Equal(new[] { 3 }, Enumerable.Range(0, 30).Where(s => title.Button_C[s].GetComponent<Image>().sprite == title.ClearedImage));
+        Assert.Equal(new[] { 3 }, Enumerable.Range(0, Constant.ALL.INT_STAGES).Where(s => title.Button_C[s].GetComponent<Image>().sprite == title.ClearedImage));
 
         foreach (var key in new[] { KeyCode.I, KeyCode.O, KeyCode.P }) Input.SetKey(key, true);
         Step();
